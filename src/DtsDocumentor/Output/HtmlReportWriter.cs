@@ -546,26 +546,5 @@ namespace DtsDocumentor.Output
             return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;")
                 .Replace("\"", "&quot;").Replace("'", "&#39;");
         }
-
-        /// <summary>
-        /// Get the TaskDescription corresponding to a  step 
-        /// default to the taskname if the description is null
-        /// </summary>
-        /// <param name="stepName"></param>
-        /// <returns></returns>
-        private string GetTaskDescription(string stepName)
-        {
-            string taskDescription =stepName;
-            foreach (Step step in currentPackage.Steps){
-                if(step.Name.Equals(stepName)){
-                    taskDescription = step.TaskName;
-                    foreach(Task task in currentPackage.Tasks){
-                        if(task.Name.Equals(taskDescription) && task.Description!=null)
-                            taskDescription = task.Description;
-                    }
-                }
-            }
-            return taskDescription;
-        }
     }
 }

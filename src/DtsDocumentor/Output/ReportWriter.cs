@@ -230,6 +230,27 @@ namespace DtsDocumentor.Output
             }
         }
 
+        /// <summary>
+        /// Get the TaskDescription corresponding to a  step 
+        /// default to the taskname if the description is null
+        /// </summary>
+        /// <param name="stepName"></param>
+        /// <returns></returns>
+        protected string GetTaskDescription(string stepName)
+        {
+            string taskDescription =stepName;
+            foreach (Step step in currentPackage.Steps){
+                if(step.Name.Equals(stepName)){
+                    taskDescription = step.TaskName;
+                    foreach(Task task in currentPackage.Tasks){
+                        if(task.Name.Equals(taskDescription) && task.Description!=null)
+                            taskDescription = task.Description;
+                    }
+                }
+            }
+            return taskDescription;
+        }
+
         public void Close(){
             if(writer !=null)
                 writer.Close();

@@ -98,7 +98,7 @@ namespace DTSDocumentor.Tree
 				node.DrawText=true;
 				node.Text=text;
 				node.IconFile=iconFile;
-				if(node.LineColor.Name==null)
+				if(node.LineColor.IsEmpty)
 				{
 					switch(level) 
 					{
@@ -440,7 +440,8 @@ namespace DTSDocumentor.Tree
 				brush.Dispose();
 				tree.DrawNodes(graphics,treeRoot);       				
 				graphics.Dispose();
-				bitmap.Save(fileName,System.Drawing.Imaging.ImageFormat.Gif);       				
+				using(FileStream file=new FileStream(fileName,FileMode.Create))
+					bitmap.Save(file,System.Drawing.Imaging.ImageFormat.Gif);
 			}			
 		}
 

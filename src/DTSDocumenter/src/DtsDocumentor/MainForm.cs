@@ -1416,7 +1416,7 @@ namespace DtsDocumentor
 					foreach(object so in this.packagesLst.SelectedItems )
 					{
 						key = so.ToString();
-						fileName = dlgFolderBrowse.SelectedPath + "\\" + key.Replace(" ","_") + ".xml";
+						fileName = dlgFolderBrowse.SelectedPath + "\\" + string.Join("_", key.Replace(" ","_").Split(System.IO.Path.GetInvalidFileNameChars())) + ".xml";
 						tw= new System.IO.StreamWriter(fileName,false);
 						UpdateConfig(true);
 						DTS.Package2Class p=DtsDocumentor.DTSProcess.PackageDocumentor.GetPackage(packages[key.ToString()]);

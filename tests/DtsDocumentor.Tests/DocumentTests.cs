@@ -25,7 +25,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void ExportedXmlLoadsBack()
 		{
-			Configuration config = Packages.FirstRun();
+			Configuration config = Packages.Configured();
 			Package2Class package = PackageDocumentor.GetPackage(Packages.ServerInfo("Load Customers"));
 			config.PackagePath = Path.Combine(config.Path, "Load_Customers.xml");
 			File.WriteAllText(config.PackagePath, PackageSerializer.Serialize(package));
@@ -44,7 +44,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void DocumentsAPackageWithEverySectionTicked()
 		{
-			Configuration config = Packages.FirstRun();
+			Configuration config = Packages.Configured();
 			config.TextWriter = true;
 			config.PackageConnections = true;
 			config.PackageSteps = true;
@@ -85,7 +85,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void LeavesOutTheSectionsNotTickedForEachPackage()
 		{
-			Configuration config = Packages.FirstRun();
+			Configuration config = Packages.Configured();
 			config.HtmlWriter = false;
 			config.TextWriter = true;
 			config.PackageProperties = false;
@@ -111,7 +111,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void OverviewDrawsEachNodesLineInItsColour()
 		{
-			Packages.FirstRun();
+			Packages.Configured();
 			DataNode root = DtsPackageTree.CreateOverview(PackageDocumentor.GetPackage(Packages.ServerInfo("Load Customers")));
 			root.X = 10;
 			root.Y = 10;

@@ -39,18 +39,34 @@ namespace DtsDocumentor.Tests
 		}
 
 		/// <summary>
-		/// the configuration as on a first run, to be read from the server on this machine and write into a new folder
+		/// the configuration as on a first run
 		/// </summary>
 		public static Configuration FirstRun()
 		{
-			typeof(ConfigManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			NextRun();
 			string settings = Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "DTSDocumenter");
 			if(Directory.Exists(settings)) Directory.Delete(settings, true);
-			Configuration config = ConfigManager.GetInstance();
+			return ConfigManager.GetInstance();
+		}
+
+		/// <summary>
+		/// a first-run configuration that reads from the server on this machine and writes into a new folder
+		/// </summary>
+		public static Configuration Configured()
+		{
+			Configuration config = FirstRun();
 			config.Server = Server;
 			config.WinAuth = true;
 			config.Path = NewFolder();
 			return config;
+		}
+
+		/// <summary>
+		/// forgets the configuration read, as a new start of the program would
+		/// </summary>
+		public static void NextRun()
+		{
+			typeof(ConfigManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		public static DTS.PackageInfo ServerInfo(string name)

@@ -15,11 +15,11 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void SettingsLastBetweenRuns()
 		{
-			Configuration config = Packages.FirstRun();
+			Configuration config = Packages.Configured();
 			config.TextWriter = true;
 			config.Server = "warehouse";
 			ConfigManager.Save();
-			typeof(ConfigManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			Packages.NextRun();
 
 			Configuration read = ConfigManager.GetInstance();
 			Assert.NotSame(config, read);

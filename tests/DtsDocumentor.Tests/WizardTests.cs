@@ -34,7 +34,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void StartsOnTheServerPageWithTheFirstRunSettings()
 		{
-			Packages.FirstRun().Path = "c:\\temp\\dts_documentation";
+			Packages.FirstRun();
 			using(MainForm form = new MainForm())
 			{
 				form.Show();
@@ -56,7 +56,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void ListsAndFiltersTheServersPackages()
 		{
-			Packages.FirstRun();
+			Packages.Configured();
 			using(MainForm form = new MainForm())
 			{
 				Assert.True(form.ValidatePanel());
@@ -73,7 +73,7 @@ namespace DtsDocumentor.Tests
 		[Fact]
 		public void ListsTheStructuredStorageFilesPackages()
 		{
-			Configuration config = Packages.FirstRun();
+			Configuration config = Packages.Configured();
 			config.PackagePath = Packages.ExampleFile;
 			using(MainForm form = new MainForm())
 			{

@@ -53,7 +53,7 @@ namespace DTS
 				Package2Class package = new Package2Class(element);
 				if(Matches(PackageID, package.Text("PackageID")) && Matches(VersionID, package.Text("VersionID")) && Matches(Name, package.Name))
 				{
-					Load(element);
+					Load(package);
 					return;
 				}
 			}
@@ -71,13 +71,12 @@ namespace DTS
 				if(xml == null) throw new Exception("The package " + PackageName + " was not found on " + ServerName + ".");
 				XmlDocument document = new XmlDocument();
 				document.LoadXml(xml);
-				Load(document.DocumentElement);
+				Load(new Package2Class(document.DocumentElement));
 			}
 		}
 
-		private void Load(XmlElement package)
+		private void Load(Package2Class loaded)
 		{
-			Package2Class loaded = new Package2Class(package);
 			properties = loaded.properties;
 			connections = loaded.connections;
 			steps = loaded.steps;

@@ -109,6 +109,28 @@ namespace DtsDocumentor.Tests
 		}
 
 		[Fact]
+		public void DisplayHandsTheReportOrTheFolderToTheOpener()
+		{
+			Configuration config = Packages.Configured();
+			string opener = Packages.NewFolder();
+			string opened = Path.Combine(opener, "opened.txt");
+			File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\necho \"$#:$1\" >> \"" + opened + "\"\n");
+			System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(opener, "xdg-open") + "\"").WaitForExit();
+			Environment.SetEnvironmentVariable("PATH", opener + ":" + Environment.GetEnvironmentVariable("PATH"));
+			config.Path = Path.Combine(config.Path, "with space");
+			PackageDocumentor documentor = new PackageDocumentor();
+			documentor.ProcessPackage(Packages.ServerInfo("Load Customers"));
+			documentor.Display("Load Customers");
+			documentor.Display(null);
+
+			// each address is handed whole, as the one argument
+			for(int wait = 0; wait < 100 && !(File.Exists(opened) && File.ReadAllLines(opened).Length == 2); wait++) System.Threading.Thread.Sleep(100);
+			string[] lines = File.ReadAllLines(opened);
+			Assert.Contains("1:" + Path.Combine(config.Path, "Load_Customers", "html", "index.html"), lines);
+			Assert.Contains("1:" + config.Path, lines);
+		}
+
+		[Fact]
 		public void OverviewDrawsEachNodesLineInItsColour()
 		{
 			Packages.Configured();

@@ -14,8 +14,12 @@ namespace DtsDocumentor.Network
 			try
 			{
 				// the viewer of a system whose folders are parted by '/' can't read a Windows path
-				if(Path.DirectorySeparatorChar=='/' && url.IndexOf("://")<0) url = url.Replace('\\','/');
-				System.Diagnostics.Process.Start(url);
+				if(Path.DirectorySeparatorChar=='/')
+				{
+					if(url.IndexOf("://")<0) url = url.Replace('\\','/');
+					System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+				}
+				else System.Diagnostics.Process.Start(url);
 			}
 			catch(Exception ex)
 			{

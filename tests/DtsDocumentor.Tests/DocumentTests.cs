@@ -61,6 +61,8 @@ namespace DtsDocumentor.Tests
 			Assert.Contains("<h3>Transformations</h3>", html);
 			Assert.Contains("<h3>Lookups</h3>", html);
 			Assert.Contains("Evaluation Version", html);
+			Assert.Contains("<td>sa</td><td>********</td>", html);
+			Assert.DoesNotContain("warehouse-secret", html);
 			string folder = Path.Combine(config.Path, "Load_Customers", "html");
 			Assert.True(File.Exists(Path.Combine(folder, "style.css")));
 			Assert.True(File.Exists(Path.Combine(folder, "images", "task.gif")));
@@ -73,6 +75,8 @@ namespace DtsDocumentor.Tests
 			string text = Report(config, "Load Customers", "text", "index.txt");
 			Assert.Contains("Package Information\r\n-------------------", text);
 			Assert.Contains("  Data Source: c:\\data\\customers.txt", text);
+			Assert.Contains("  Password: ********\r\n", text);
+			Assert.DoesNotContain("warehouse-secret", text);
 			Assert.Contains("  This step is executed on completion of Copy customers.", text);
 			Assert.Contains("  From Col001, Col002 to customer_id, customer_name", text);
 			Assert.Contains("  CountryName: SELECT name FROM countries WHERE code = ?", text);

@@ -18,6 +18,7 @@ namespace DtsDocumentor.Tests
 			Configuration config = Packages.Configured();
 			config.TextWriter = true;
 			config.Server = "warehouse";
+			config.Password = "login-secret";
 			ConfigManager.Save();
 			Packages.NextRun();
 
@@ -26,6 +27,8 @@ namespace DtsDocumentor.Tests
 			Assert.True(read.TextWriter);
 			Assert.Equal("warehouse", read.Server);
 			Assert.Equal(config.Path, read.Path);
+			// the password is typed again on each run
+			Assert.Null(read.Password);
 		}
 
 		[Fact]

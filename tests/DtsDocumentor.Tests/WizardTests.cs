@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 using DtsDocumentor.Config;
@@ -67,6 +69,35 @@ namespace DtsDocumentor.Tests
 
 				Assert.True((bool)Call(form, "RefreshPackages", "no package says this"));
 				Assert.Empty(Listed(form));
+			}
+		}
+
+		[Fact]
+		public void GeneratesOnItsOwnThreadWithoutTouchingTheControls()
+		{
+			Configuration config = Packages.Configured();
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				using(MainForm form = new MainForm())
+				{
+					form.Show();
+					Assert.True(form.ValidatePanel());
+					Find<ListBox>(form, "packagesLst").SelectedItem = "Archive Orders";
+					Call(form, "GenerateThread");
+					Thread worker = (Thread)typeof(MainForm).GetField("worker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+					for(int wait = 0; wait < 1000 && worker.IsAlive; wait++)
+					{
+						Application.DoEvents();
+						Thread.Sleep(10);
+					}
+					Assert.True(File.Exists(Path.Combine(config.Path, "Archive_Orders", "html", "index.html")));
+					Assert.True(Find<Button>(form, "generateBtn").Visible);
+				}
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = false;
 			}
 		}
 

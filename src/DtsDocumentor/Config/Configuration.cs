@@ -13,6 +13,8 @@ namespace DtsDocumentor.Config
 		public string Path = "c:\\temp\\dts_documentation";
 		public string Server;
 		public string User = "sa";
+		// typed again on each run: the settings file keeps no password
+		[System.Xml.Serialization.XmlIgnore]
 		public string Password;
 		public bool WinAuth = false;
 		public bool PackageProperties = true;

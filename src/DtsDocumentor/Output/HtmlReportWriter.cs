@@ -163,7 +163,7 @@ namespace DtsDocumentor.Output
                     Write("<td>"+HtmlEncode(connection.Catalog)+"</td>");
                     Write("<td>"+HtmlEncode(connection.DataSource)+"</td>");
                     Write("<td>"+HtmlEncode(connection.UserID)+"</td>");
-                    Write("<td>"+HtmlEncode(connection.Password)+"</td>");
+                    Write("<td>"+HtmlEncode(MaskPassword(connection.Password))+"</td>");
                     Write("<td>"+HtmlEncode(connection.Description)+"</td>");
                     Write("</tr>\r\n");
                 }catch(Exception e){
@@ -346,7 +346,6 @@ namespace DtsDocumentor.Output
             if (this.config.PackageTaskTransformations)
             {
                 WriteTransformations(pumpTask.Transformations);
-                Write("</table>\r\n");
             }else 
                 WriteTable(pumpTask.Properties,new String[] {"Name","Value"},null);
 

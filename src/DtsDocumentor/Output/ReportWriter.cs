@@ -204,6 +204,8 @@ namespace DtsDocumentor.Output
                 // some tasks don't have properties Outlook Send task
                 if (e is System.Runtime.InteropServices.COMException)
                     WriteShortTask(task);
+                else
+                    throw;
             }
         }
         public void WriteExecuteSQLTask(ExecuteSQLTask task)
@@ -274,6 +276,12 @@ namespace DtsDocumentor.Output
             if(str!=null)
                 val = Regex.Replace(str,"[QWERTYUIOPLKJHGFDSAZXCVBNM]" , " $&");
             return val;
+        }
+        // a stored password shows only that there is one
+        protected string MaskPassword(string password){
+            if(password==null || password.Length==0)
+                return password;
+            return "********";
         }
         public void CopyDir(System.IO.DirectoryInfo SourceDirectory, 
             System.IO.DirectoryInfo DestinationDirectory, 

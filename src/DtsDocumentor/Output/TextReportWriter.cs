@@ -81,7 +81,7 @@ namespace DtsDocumentor.Output
                 WriteLine("  Catalog: " + connection.Catalog);
                 WriteLine("  Data Source: " + connection.DataSource);
                 WriteLine("  User: " + connection.UserID);
-                WriteLine("  Password: " + connection.Password);
+                WriteLine("  Password: " + MaskPassword(connection.Password));
                 WriteLine("  Description: " + connection.Description);
             }
         }

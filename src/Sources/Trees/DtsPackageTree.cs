@@ -371,11 +371,12 @@ namespace DTSDocumentor.Tree
 						DataNode subnode=new DataNode();
 						string imgName=ImageForTask(t.CustomTaskID);
 						string descr=t.Description==null ? t.Name : t.Description;
-						if(descr.IndexOf("#")>0)
+						// GetChildren appends the precedence to a child's description: take it off again
+						if(task!=null && descr.LastIndexOf("#")>=0)
 						{
-							string rightFromComma=descr.Substring(descr.IndexOf("#")+1);
-							t.Description=t.Description.Substring(0,t.Description.IndexOf("#"));
-							descr=t.Description;
+							string rightFromComma=descr.Substring(descr.LastIndexOf("#")+1);
+							t.Description=t.Description.LastIndexOf("#")>0 ? t.Description.Substring(0,t.Description.LastIndexOf("#")) : null;
+							descr=t.Description==null ? t.Name : t.Description;
 							int prCode=-1;
 							try
 							{
@@ -431,17 +432,20 @@ namespace DTSDocumentor.Tree
 				tree.InitializeXYCoordinates(treeRoot);
 				height=tree.GetImageHeight();
 				width=tree.GetImageWidth();
-				bitmap=new Bitmap(width,height,System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-				Graphics graphics=Graphics.FromImage(bitmap);
-				graphics.SmoothingMode=System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-				Rectangle rect=new Rectangle(0,0,width,height);
-				SolidBrush brush=new SolidBrush(Color.White);
-				graphics.FillRectangle(brush,rect);
-				brush.Dispose();
-				tree.DrawNodes(graphics,treeRoot);       				
-				graphics.Dispose();
-				using(FileStream file=new FileStream(fileName,FileMode.Create))
-					bitmap.Save(file,System.Drawing.Imaging.ImageFormat.Gif);
+				using(bitmap=new Bitmap(width,height,System.Drawing.Imaging.PixelFormat.Format32bppArgb))
+				{
+					using(Graphics graphics=Graphics.FromImage(bitmap))
+					{
+						graphics.SmoothingMode=System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+						Rectangle rect=new Rectangle(0,0,width,height);
+						SolidBrush brush=new SolidBrush(Color.White);
+						graphics.FillRectangle(brush,rect);
+						brush.Dispose();
+						tree.DrawNodes(graphics,treeRoot);       				
+					}
+					using(FileStream file=new FileStream(fileName,FileMode.Create))
+						bitmap.Save(file,System.Drawing.Imaging.ImageFormat.Gif);
+				}
 			}			
 		}
 

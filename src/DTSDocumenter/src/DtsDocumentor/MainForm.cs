@@ -1129,18 +1129,20 @@ namespace DtsDocumentor
 		private void Generate()
 		{
 			currentPanel=4;
-			ShowButtons();
+			this.Invoke(new MethodInvoker(ShowButtons));
 			try
 			{
 				
-				UpdateConfig(true);
+				// the controls are read on the thread that owns them
+				ArrayList selected=null;
+				this.Invoke(new MethodInvoker(delegate { UpdateConfig(true); selected=new ArrayList(this.packagesLst.SelectedItems); }));
 				string key;
-				foreach(object so in this.packagesLst.SelectedItems )
+				foreach(object so in selected )
 				{
 					key = so.ToString();
 					documentor.ProcessPackage(packages[key]);
 				}
-				if(this.packagesLst.SelectedItems.Count==1)documentor.Display(packagesLst.SelectedItems[0].ToString());
+				if(selected.Count==1)documentor.Display(selected[0].ToString());
 				else documentor.Display(null);
 			}
 			catch(InvalidCastException ice)
@@ -1161,7 +1163,7 @@ namespace DtsDocumentor
 			finally
 			{
 				currentPanel=3;
-				ShowButtons();
+				this.Invoke(new MethodInvoker(ShowButtons));
 			}
 
 		}
@@ -1390,7 +1392,11 @@ namespace DtsDocumentor
 			System.IO.MemoryStream stream =DtsDocumentor.Network.WebManager.LoadImageFromUrl(url);
 			if(stream!=null)
 			{
-				this.bookAdd.Image = System.Drawing.Image.FromStream(stream);
+				// a copy, as an image read from a stream needs the stream while it lives
+				System.Drawing.Image image;
+				using(System.Drawing.Image loaded = System.Drawing.Image.FromStream(stream))
+					image = new System.Drawing.Bitmap(loaded);
+				this.bookAdd.Invoke(new MethodInvoker(delegate { this.bookAdd.Image = image; }));
 				stream.Close();
 				stream=null;
 			}
@@ -1505,12 +1511,12 @@ namespace DtsDocumentor
 
 		private void lblBrowse_Click(object sender, System.EventArgs e)
 		{
-			LoadStructuredStorageFile();
+			if(!LoadStructuredStorageFile())return;
 			currentPanel++;
 			ShowButtons();
 			ShowPanels();
 		}
-		private void LoadStructuredStorageFile()
+		private bool LoadStructuredStorageFile()
 		{
             dlgFileOpen.Filter = "Structured Storage File | *.dts";
 			this.dlgFileOpen.DefaultExt="*.dts";
@@ -1520,8 +1526,9 @@ namespace DtsDocumentor
 				this.storageFilePath = this.dlgFileOpen.FileName;
                 DTS.SavedPackageInfos infos = DtsDocumentor.DTSProcess.PackageDocumentor.GetPackageInfos(storageFilePath);
 				LoadSavedPackageInfos(infos);
-
+				return true;
 			}
+			return false;
 
 
 		}

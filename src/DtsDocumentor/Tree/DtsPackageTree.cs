@@ -293,7 +293,7 @@ namespace DTSDocumentor.Tree
 			{				
 				foreach(PrecedenceConstraint pc in step2.PrecedenceConstraints)
 				{
-					if(pc.StepName.Equals(step==null ? "" : step.Name))
+					if(pc.StepName.Equals(stepName))
 					{
 						int type=int.Parse(pc.Value.ToString());
 						Task childTask=FindTask(step2.TaskName,package);
@@ -301,13 +301,13 @@ namespace DTSDocumentor.Tree
 						{						
 							switch(type)
 							{
-								case 0: 
+								case (int)DTSStepExecResult.DTSStepExecResult_Success: 
 									childTask.Description+="#0";
 									break;
-								case 1:
+								case (int)DTSStepExecResult.DTSStepExecResult_Failure:
 									childTask.Description+="#1";
 									break;
-								case 4:
+								case (int)DTSStepExecStatus.DTSStepExecStat_Completed:
 									childTask.Description+="#4";
 									break;
 							}
@@ -374,13 +374,13 @@ namespace DTSDocumentor.Tree
 						// GetChildren appends the precedence to a child's description: take it off again
 						if(task!=null && descr.LastIndexOf("#")>=0)
 						{
-							string rightFromComma=descr.Substring(descr.LastIndexOf("#")+1);
+							string precedenceText=descr.Substring(descr.LastIndexOf("#")+1);
 							t.Description=t.Description.LastIndexOf("#")>0 ? t.Description.Substring(0,t.Description.LastIndexOf("#")) : null;
 							descr=t.Description==null ? t.Name : t.Description;
 							int prCode=-1;
 							try
 							{
-								prCode=int.Parse(rightFromComma);
+								prCode=int.Parse(precedenceText);
 							}
 							catch(Exception) 
 							{
@@ -389,13 +389,13 @@ namespace DTSDocumentor.Tree
 							{
 								switch(prCode)
 								{
-									case 0:
+									case (int)DTSStepExecResult.DTSStepExecResult_Success:
 										subnode.LineColor=Color.Green;
 										break;
-									case 1:
+									case (int)DTSStepExecResult.DTSStepExecResult_Failure:
 										subnode.LineColor=Color.Red;
 										break;
-									case 4:
+									case (int)DTSStepExecStatus.DTSStepExecStat_Completed:
 										subnode.LineColor=Color.Blue;
 										break;
 								}

@@ -777,7 +777,7 @@ namespace DtsDocumentor
 			this.btnQuit.Name = "btnQuit";
 			this.btnQuit.Size = new System.Drawing.Size(29, 27);
 			this.btnQuit.TabIndex = 7;
-			this.btnQuit.Click += new System.EventHandler(this.button2_Click);
+			this.btnQuit.Click += new System.EventHandler(this.btnQuit_Click);
 			// 
 			// packagePanel
 			// 
@@ -1199,7 +1199,7 @@ namespace DtsDocumentor
 			}
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void btnQuit_Click(object sender, System.EventArgs e)
 		{
 			Exit();
 		}
@@ -1425,7 +1425,7 @@ namespace DtsDocumentor
 						fileName = dlgFolderBrowse.SelectedPath + "\\" + string.Join("_", key.Replace(" ","_").Split(System.IO.Path.GetInvalidFileNameChars())) + ".xml";
 						tw= new System.IO.StreamWriter(fileName,false);
 						UpdateConfig(true);
-						DTS.Package2Class p=DtsDocumentor.DTSProcess.PackageDocumentor.GetPackage(packages[key.ToString()]);
+						DTS.Package2Class p=DtsDocumentor.DTSProcess.PackageDocumentor.GetPackage(packages[key]);
 						tw.Write(DtsDocumentor.Xml.PackageSerializer.Serialize(p));
 						tw.Close();
 						tw=null;

@@ -428,7 +428,7 @@ namespace DtsDocumentor.Output
 				} 
 					
 				Write("</td>"); 
-				if (((transform.TransformServerProperties != null)) && (transform.TransformServerProperties.Count >= 3)) { 
+				if (transform.TransformServerProperties != null && transform.TransformServerProperties.Count >= 3) { 
 					Write("<td> <pre class='code'>");
 					WriteTable(transform.TransformServerProperties,new String[] {"Name","Value"},"innerlist");
 					Write("</pre></td>"); 

@@ -372,10 +372,11 @@ namespace DTSDocumentor.Tree
 						string imgName=ImageForTask(t.CustomTaskID);
 						string descr=t.Description==null ? t.Name : t.Description;
 						// GetChildren appends the precedence to a child's description: take it off again
-						if(task!=null && descr.LastIndexOf("#")>=0)
+						int marker=task==null || t.Description==null ? -1 : t.Description.LastIndexOf("#");
+						if(marker>=0)
 						{
-							string precedenceText=descr.Substring(descr.LastIndexOf("#")+1);
-							t.Description=t.Description.LastIndexOf("#")>0 ? t.Description.Substring(0,t.Description.LastIndexOf("#")) : null;
+							string precedenceText=t.Description.Substring(marker+1);
+							t.Description=marker>0 ? t.Description.Substring(0,marker) : null;
 							descr=t.Description==null ? t.Name : t.Description;
 							int prCode=-1;
 							try
